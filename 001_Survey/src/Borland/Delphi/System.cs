@@ -1,0 +1,5 @@
+using Borland.Delphi;
+
+namespace Borland.Delphi
+{
+} // namespace Borland.Delphi

@@ -1,0 +1,50 @@
+using System;
+using System.Windows.Forms;
+
+using System.Runtime.CompilerServices;
+
+namespace FormType04.Units
+{
+	/// <summary>
+	/// Holds the shared state of the fourth question form and prepares its dependencies on first
+	/// use.
+	/// </summary>
+	public sealed class FormType04
+	{
+
+		private static class __BDS_2009_Support__
+		{
+			private static frmType04 frmType04;
+		}
+
+		/// <summary>
+		/// Only five slots, indexes 0 to 4. Index 5 already throws IndexOutOfRangeException.
+		/// </summary>
+		internal static string[] RecId;
+
+		/// <summary>
+		/// Dependencies start in list order, and each starts at most once however many units list
+		/// it.
+		/// </summary>
+		static FormType04()
+		{
+			RecId = new string[5];
+			foreach (Type unit in new Type[] {
+				typeof(global::Borland.Delphi.Units.System),
+				typeof(global::Garvezo.WindowsCE.Units.ClassHelpers),
+				typeof(global::Garvezo.WindowsCE.Units.ClassHelpersEx),
+				typeof(global::Garvezo.WindowsCE.Units.Forms),
+				typeof(global::Borland.Vcl.Units.SysUtils),
+				typeof(global::Data.Units.Data),
+				typeof(global::Locale.Units.Locale),
+				typeof(global::Tools.Units.Tools) })
+				global::Borland.Delphi.TRuntimeHelpersHelper.RunClassConstructor(unit.TypeHandle);
+			// Runs after the dependencies are ready.
+			InitializeUnit();
+		}
+
+		public static void InitializeUnit()
+		{
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace Locale
+{
+	namespace Units
+	{
+	} // namespace Units
+} // namespace Locale
