@@ -5,17 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
-using Borland.Delphi.System;
-using Borland.Vcl.SysUtils;
-using Borland.Vcl.Classes;
-using Borland.Vcl.Graphics;
-using Borland.Vcl.StdCtrls;
-using Borland.Vcl.Controls;
-using Borland.Vcl.Forms;
-using Borland.Vcl.Dialogs;
-using Borland.Vcl.ExtCtrls;
-using Borland.Vcl.Buttons;
-using Borland.Vcl.ComCtrls;
 using Garvezo.WindowsCE;
 namespace FormType03
 {
