@@ -26,7 +26,7 @@ namespace Survey.Adpters
                     return true;
                 }
             }
-            catch (SQLiteException ex)
+            catch (SQLite.SQLiteException ex)
             {
                 Log.Error("sasa", (ex.Message).ToString());
                 return false;
@@ -45,7 +45,7 @@ namespace Survey.Adpters
                     return true;
                 }
             }
-            catch (SQLiteException ex)
+            catch (SQLite.SQLiteException ex)
             {
                 Log.Error("sasa", (ex.Message).ToString());
                 return false;
@@ -64,7 +64,7 @@ namespace Survey.Adpters
                    
                 }
             }
-            catch (SQLiteException ex)
+            catch (SQLite.SQLiteException ex)
             {
                 Log.Error("sasa", (ex.Message).ToString());
                 return null;
@@ -80,7 +80,7 @@ namespace Survey.Adpters
                     return connection.Query<Questions>("select * from Questions where Id=?", Id).ToList();
                 }
             }
-            catch (SQLiteException ex)
+            catch (SQLite.SQLiteException ex)
             {
                 Log.Error("sasa", (ex.Message).ToString());
                 return null;
@@ -103,7 +103,7 @@ namespace Survey.Adpters
                 }
 
             }
-            catch (SQLiteException exec1)
+            catch (SQLite.SQLiteException exec1)
             {
                 Android.Util.Log.Error("udate_exception", (exec1.Message).ToString());
             }
@@ -121,7 +121,7 @@ namespace Survey.Adpters
                     return 1;
                 }
             }
-            catch (SQLiteException ex)
+            catch (SQLite.SQLiteException ex)
             {
                 Log.Error("sasa", (ex.Message).ToString());
                 return -1;

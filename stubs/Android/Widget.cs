@@ -1,0 +1,157 @@
+// Stand-in for the Android platform: the widgets, adapters and layouts the app uses, with
+// RecyclerView, Toolbar and DrawerLayout of the support library, and Grantland's AutofitTextView.
+// Adapter views build one child view per item when their adapter is set, as a laid-out screen
+// would. Not Android's code; nothing is drawn.
+using System;
+using Android.Content;
+using Android.Content.Res;
+using Android.Views;
+
+namespace Android.Widget
+{
+    public class TextView : View
+    {
+        public TextView(Context context) : base(context) { }
+        public string Text { get; set; } = "";
+        public string Hint { get; set; }
+        internal override void Apply(Func<string, string> attribute)
+        {
+            Text = attribute("text") ?? "";
+            Hint = attribute("hint");
+        }
+    }
+
+    public class EditText : TextView { public EditText(Context context) : base(context) { } }
+    public class Button : TextView { public Button(Context context) : base(context) { } }
+
+    public class ImageView : View
+    {
+        public ImageView(Context context) : base(context) { }
+        public int ImageResource { get; private set; }
+        public void SetImageResource(int resId) => ImageResource = resId;
+        internal override void Apply(Func<string, string> attribute)
+        {
+            if (attribute("src") != null) ImageResource = AppResources.Reference(attribute("src"));
+        }
+    }
+
+    public class LinearLayout : ViewGroup { public LinearLayout(Context context) : base(context) { } }
+    public class FrameLayout : ViewGroup { public FrameLayout(Context context) : base(context) { } }
+    public class ScrollView : FrameLayout { public ScrollView(Context context) : base(context) { } }
+
+    public abstract class BaseAdapter : Java.Lang.Object
+    {
+        public abstract int Count { get; }
+        public abstract long GetItemId(int position);
+        public abstract View GetView(int position, View convertView, ViewGroup parent);
+    }
+
+    public abstract class BaseAdapter<T> : BaseAdapter
+    {
+        public abstract T this[int position] { get; }
+    }
+
+    public class AdapterView : ViewGroup
+    {
+        BaseAdapter adapter;
+        public AdapterView(Context context) : base(context) { }
+        public event EventHandler<ItemClickEventArgs> ItemClick;
+
+        public BaseAdapter Adapter
+        {
+            get => adapter;
+            set
+            {
+                adapter = value;
+                RemoveAllViews();
+                for (int i = 0; i < adapter.Count; i++) AddView(adapter.GetView(i, null, this));
+            }
+        }
+
+        public bool PerformItemClick(View view, int position, long id)
+        {
+            ItemClick?.Invoke(this, new ItemClickEventArgs(this, view, position, id));
+            return ItemClick != null;
+        }
+
+        public class ItemClickEventArgs : EventArgs
+        {
+            public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
+            public AdapterView Parent { get; }
+            public View View { get; }
+            public int Position { get; }
+            public long Id { get; }
+        }
+    }
+
+    public class ListView : AdapterView { public ListView(Context context) : base(context) { } }
+    public class GridView : AdapterView { public GridView(Context context) : base(context) { } }
+
+    public enum ToastLength { Short, Long }
+
+    public class Toast : Java.Lang.Object
+    {
+        string text;
+        public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast { text = text };
+        public void Show() => App.Host.Toasts.Add(text);
+    }
+}
+
+namespace Android.Support.V7.Widget
+{
+    public class Toolbar : ViewGroup { public Toolbar(Context context) : base(context) { } }
+
+    public class RecyclerView : ViewGroup
+    {
+        Adapter adapter;
+        public RecyclerView(Context context) : base(context) { }
+        public Adapter GetAdapter() => adapter;
+        public void SetLayoutManager(LayoutManager layout) { }
+
+        public void SetAdapter(Adapter adapter)
+        {
+            this.adapter = adapter;
+            RemoveAllViews();
+            for (int i = 0; i < adapter.ItemCount; i++)
+            {
+                var holder = adapter.OnCreateViewHolder(this, 0);
+                adapter.OnBindViewHolder(holder, i);
+                AddView(holder.ItemView);
+            }
+        }
+
+        public abstract class Adapter : Java.Lang.Object
+        {
+            public abstract int ItemCount { get; }
+            public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
+            public abstract void OnBindViewHolder(ViewHolder holder, int position);
+        }
+
+        public abstract class ViewHolder : Java.Lang.Object
+        {
+            protected ViewHolder(View itemView) { ItemView = itemView; }
+            public View ItemView { get; }
+        }
+
+        public abstract class LayoutManager : Java.Lang.Object { }
+    }
+
+    public class LinearLayoutManager : RecyclerView.LayoutManager { public LinearLayoutManager(Context context) { } }
+}
+
+namespace Android.Support.V4.Widget
+{
+    public class DrawerLayout : ViewGroup
+    {
+        int open;
+        public DrawerLayout(Context context) : base(context) { }
+        public void OpenDrawer(int gravity) => open = gravity;
+        public void CloseDrawer(int gravity) => open = 0;
+        public bool IsDrawerOpen(int gravity) => open == gravity;
+    }
+}
+
+namespace Grantland.Widget
+{
+    public class AutofitTextView : Android.Widget.TextView { public AutofitTextView(Context context) : base(context) { } }
+}
