@@ -1,10 +1,13 @@
 // The short example: it does the host's part for the app on the Android stand-in, and no more.
 //   dotnet run --project 001_Survey/Droid -- [Key=Value ...] Activity
-// It stores the preferences it is given (a number as an int), starts the activity it is given,
-// then takes one command a line and prints the texts of the screen that results:
+// It points the app at the web service at $MOBILEAPI (else the stand-in's address), stores the
+// preferences it is given (a number as an int), starts the activity it is given, then takes one
+// command a line and prints the texts of the screen that results:
 //   tap <list id> <position>            an item of a grid or a list
 //   menu <item id>                      an item of the options menu
 //   dialog positive|negative|neutral    a button of the dialog in front
+//   type <field id> <text>              writes the text into a field
+//   click <id> [n]                      the n-th view with that id (the first by default)
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +26,8 @@ namespace Survey
     {
         static int Main(string[] args)
         {
+            URLS.ROOT_URL = Environment.GetEnvironmentVariable("MOBILEAPI") ?? "http://127.0.0.1:5080/mobileapi.asmx/";
+            URLS.URL_REGISTER = URLS.ROOT_URL + "Register?";
             Host.Reset();
             var prefs = PreferenceManager.GetDefaultSharedPreferences(Application.Context).Edit();
             foreach (var pair in args.Where(a => a.Contains('=')).Select(a => a.Split('=', 2)))
@@ -46,6 +51,8 @@ namespace Survey
                         case "tap": top.FindViewById<AdapterView>(Id(words[1])).PerformItemClick(null, int.Parse(words[2]), int.Parse(words[2])); break;
                         case "menu": top.OnOptionsItemSelected(top.OptionsMenu.FindItem(Id(words[1]))); break;
                         case "dialog": ((Android.Support.V7.App.AlertDialog)Host.Dialogs.Last()).GetButton((int)Enum.Parse<DialogButtonType>(words[1], true)).PerformClick(); break;
+                        case "type": top.FindViewById<EditText>(Id(words[1])).Text = words.Length > 2 ? words[2] : ""; break;
+                        case "click": Views(top.ContentView).Where(v => v.Id == Id(words[1])).ElementAt(words.Length > 2 ? int.Parse(words[2]) : 0).PerformClick(); break;
                         default: throw new ArgumentException("unknown command");
                     }
                     Host.RunUntilIdle();
@@ -63,6 +70,9 @@ namespace Survey
 
         static string Name(int id) => typeof(Resource.Id).GetFields().FirstOrDefault(f => (int)f.GetRawConstantValue() == id)?.Name;
 
+        static IEnumerable<View> Views(View view) =>
+            view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Views(group.GetChildAt(i))).Prepend(view) : new[] { view };
+
         static void Print()
         {
             foreach (var toast in Host.Toasts) Console.WriteLine("toast: " + toast);
@@ -74,7 +84,7 @@ namespace Survey
             }
             var top = Host.Activities.Last();
             Console.WriteLine("== " + top.GetType().Name);
-            foreach (var line in Lines(top.ContentView)) Console.WriteLine("  " + line);
+            foreach (var line in Lines(top.ContentView)) Console.WriteLine("  " + line.Replace("\n", "\n  "));
             for (int i = 0; i < (top.OptionsMenu?.Size() ?? 0); i++) Console.WriteLine("  menu: " + Name(top.OptionsMenu.GetItem(i).ItemId));
             if (Host.Dialogs.LastOrDefault() is Android.Support.V7.App.AlertDialog dialog)
             {
@@ -98,6 +108,8 @@ namespace Survey
                     return text.Text == "" ? new string[0] : new[] { text.Text };
                 case ImageView image:
                     return image.HasClickHandler ? new[] { "<" + Name(image.Id) + ">" } : new string[0];
+                case Android.Webkit.WebView web:
+                    return new[] { "(web page) " + web.Url };
                 case DrawerLayout drawer:
                     var content = Lines(drawer.GetChildAt(0));
                     return drawer.IsDrawerOpen(GravityCompat.End) ? content.Append("drawer:").Concat(Lines(drawer.GetChildAt(1))) : content;

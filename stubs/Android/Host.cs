@@ -28,22 +28,23 @@ namespace Android.App
         /// <summary>The app's own folder (Environment.SpecialFolder.Personal), which Android always has.</summary>
         public static string FilesDir => Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.DoNotVerify);
 
-        /// <summary>Forgets every activity, dialog, toast and log line, makes the app's folder and
-        /// makes the calling thread the app's main thread.</summary>
+        /// <summary>Forgets every activity, dialog, toast, log line and pending callback, and makes
+        /// the app's folder.</summary>
         public static void Reset()
         {
             System.IO.Directory.CreateDirectory(FilesDir);
             Activities.Clear(); Dialogs.Clear(); Started.Clear(); Toasts.Clear(); Logcat.Clear();
             Launch = true;
             looper = new MainLooper();
-            SynchronizationContext.SetSynchronizationContext(looper);
         }
 
         /// <summary>Runs posted callbacks on this thread until no asynchronous operation is pending.</summary>
         public static void RunUntilIdle() => looper.RunUntilIdle(TimeSpan.FromSeconds(60));
 
+        /// <summary>The thread that starts activities is the app's main thread.</summary>
         internal static void Start(Intent intent)
         {
+            if (SynchronizationContext.Current != looper) SynchronizationContext.SetSynchronizationContext(looper);
             Started.Add(intent);
             if (!Launch) return;
             var activity = (Activity)Activator.CreateInstance(intent.Component.Type);

@@ -1,5 +1,6 @@
 // Stand-in for the Android platform: the widgets, adapters and layouts the app uses, with
-// RecyclerView, Toolbar and DrawerLayout of the support library, and Grantland's AutofitTextView.
+// RecyclerView, Toolbar and DrawerLayout of the support library, Grantland's AutofitTextView,
+// and a WebView that keeps the address it is given and loads nothing.
 // Adapter views build one child view per item when their adapter is set, as a laid-out screen
 // would. Not Android's code; nothing is drawn.
 using System;
@@ -148,6 +149,16 @@ namespace Android.Support.V4.Widget
         public void OpenDrawer(int gravity) => open = gravity;
         public void CloseDrawer(int gravity) => open = 0;
         public bool IsDrawerOpen(int gravity) => open == gravity;
+    }
+}
+
+namespace Android.Webkit
+{
+    public class WebView : View
+    {
+        public WebView(Context context) : base(context) { }
+        public string Url { get; private set; }
+        public void LoadUrl(string url) => Url = url;
     }
 }
 

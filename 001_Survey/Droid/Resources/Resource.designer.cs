@@ -29,19 +29,31 @@ namespace Survey
         public partial class Id
         {
             public const int action_search = 0x7f080000;
-            public const int android_gridview_image = 0x7f080001;
-            public const int android_gridview_text = 0x7f080002;
-            public const int btnYes = 0x7f080003;
-            public const int button1 = 0x7f080004;
-            public const int drawerLayout = 0x7f080005;
-            public const int gridView1 = 0x7f080006;
-            public const int imageView2 = 0x7f080007;
-            public const int listitemtext = 0x7f080008;
-            public const int recycler = 0x7f080009;
-            public const int submit = 0x7f08000a;
-            public const int TitleName = 0x7f08000b;
-            public const int toolbar = 0x7f08000c;
-            public const int txt = 0x7f08000d;
+            public const int add = 0x7f080001;
+            public const int android_gridview_image = 0x7f080002;
+            public const int android_gridview_text = 0x7f080003;
+            public const int answer_type = 0x7f080004;
+            public const int btnYes = 0x7f080005;
+            public const int button1 = 0x7f080006;
+            public const int drawerLayout = 0x7f080007;
+            public const int gridView1 = 0x7f080008;
+            public const int imageView2 = 0x7f080009;
+            public const int listitemtext = 0x7f08000a;
+            public const int password = 0x7f08000b;
+            public const int product_name = 0x7f08000c;
+            public const int question_no = 0x7f08000d;
+            public const int question_text = 0x7f08000e;
+            public const int questions = 0x7f08000f;
+            public const int recycler = 0x7f080010;
+            public const int recyclerView = 0x7f080011;
+            public const int register_button = 0x7f080012;
+            public const int send = 0x7f080013;
+            public const int submit = 0x7f080014;
+            public const int TitleName = 0x7f080015;
+            public const int toolbar = 0x7f080016;
+            public const int txt = 0x7f080017;
+            public const int user_name = 0x7f080018;
+            public const int web = 0x7f080019;
         }
 
         public partial class Layout
@@ -53,6 +65,11 @@ namespace Survey
             public const int homescreen_drawer_item = 0x7f030004;
             public const int register = 0x7f030005;
             public const int simple_list_item_1new = 0x7f030006;
+            public const int survey_form = 0x7f030007;
+            public const int survey_list = 0x7f030008;
+            public const int user_show_survey = 0x7f030009;
+            public const int users_register = 0x7f03000a;
+            public const int webview = 0x7f03000b;
         }
 
         public partial class Menu
