@@ -23,7 +23,8 @@ namespace Survey.Core.Tests
             // Personal (and so Personal/SurveysData) lies under HOME on this platform; it counts
             // only once the folder exists.
             Environment.SetEnvironmentVariable("HOME", Home);
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.DoNotVerify));
+            var personal = Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.DoNotVerify);
+            Directory.CreateDirectory(Path.Combine(personal, "SurveysData"));
         }
 
         public List<string> Messages { get; } = new List<string>();
