@@ -92,9 +92,10 @@ namespace ControlForm {
                 // The new respondent number is one above the highest already stored, e.g. a
                 // highest of 12 gives 13.
                 Data.Units.Data.Respondent			= ControlForm.Units.ControlForm.iRecs+1;
-                // Resetting the sequence number before MoveQuestion(1) makes the interview start
-                // from the first question.
+                // Resetting the sequence number and the current question before MoveQuestion(1)
+                // makes the interview start from the first question, with nothing of the last one.
                 Data.Units.Data.QSeqNum			= 0;
+                Data.Units.Data.RQuestions		= null;
                 Data.Units.Data.MoveQuestion(1);
                 if(Data.Units.Data.fFound) {
                     this.Text						= Locale.Units.Locale.LANG("Carregando...","Loading...");

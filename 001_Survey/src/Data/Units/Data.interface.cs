@@ -1023,10 +1023,14 @@ namespace Data.Units
             QSeqNum = QSeqNum + MOVE;
 
             // Jumps apply only when stepping forward by exactly one, past the first question, and
-            // when a last response row exists. For example, QSeqNum 3 with MOVE 1 becomes 4; if
+            // when the last response row added is this respondent's answer to the question being
+            // left (still RQuestions here). For example, QSeqNum 3 with MOVE 1 becomes 4; if
             // RResponses records question 12 with choice 2, and a conditional sends that pair to a
-            // question whose Sequence is 7, QSeqNum becomes 7. Stepping back never applies a jump.
-            if (QSeqNum>1 && MOVE==1 && TResponses.Rows.Count > 0 && RResponses!=null)
+            // question whose Sequence is 7, QSeqNum becomes 7. Stepping back, or leaving a question
+            // that added no row, never applies a jump.
+            if (QSeqNum>1 && MOVE==1 && TResponses.Rows.Count > 0 && RResponses!=null && RQuestions!=null
+                && SysUtils.StrToIntDef(RResponses["Respondent"].ToString(),0) == Respondent
+                && SysUtils.StrToIntDef(RResponses["Question"].ToString(),0) == SysUtils.StrToIntDef(RQuestions["RecId"].ToString(),0))
                 QSeqNum = MoveConditional(SysUtils.StrToIntDef(RResponses["Question"].ToString(),0),
                                           SysUtils.StrToIntDef(RResponses["Choice"].ToString(),0),
                                           QSeqNum);
