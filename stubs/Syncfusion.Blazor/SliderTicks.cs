@@ -1,7 +1,6 @@
 // Stand-in for Syncfusion.Blazor.Inputs.SliderTicks and Placement (the Syncfusion.Blazor package is
 // not served here): a label at every LargeStep of the slider's range, formatted with Format in the
 // current culture. Small ticks are not drawn; the pages hide them.
-using System;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 
@@ -23,16 +22,10 @@ namespace Syncfusion.Blazor.Inputs
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            if (Slider == null || LargeStep <= 0)
-            {
-                return;
-            }
             builder.OpenElement(0, "div");
             builder.AddAttribute(1, "class", "e-scale");
-            var count = (int)Math.Floor((Slider.Max - Slider.Min) / LargeStep + 1e-9);
-            for (var i = 0; i <= count; i++)
+            for (var tick = Slider.Min; tick <= Slider.Max; tick += LargeStep)
             {
-                var tick = Slider.Min + i * LargeStep;
                 builder.OpenElement(2, "span");
                 builder.AddContent(3, Format == null ? tick.ToString() : tick.ToString(Format));
                 builder.CloseElement();
