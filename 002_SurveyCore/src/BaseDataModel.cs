@@ -46,20 +46,9 @@ namespace Survey.Core
     [JsonObject(MemberSerialization.OptIn)]
     public abstract class BaseDataModel<T> : BaseDataModel where T : BaseDataModel
     {
-        private ObservableCollection<T> _elementsList = new ObservableCollection<T>();
-
         ///podřízené prvky
         [JsonProperty]
-        public ObservableCollection<T> ElementsList
-        {
-            get => _elementsList;
-            set
-            {
-                if (Equals(_elementsList, value)) return;
-                _elementsList = value;
-                OnPropertyChanged(nameof(ElementsList));
-            }
-        }
+        public ObservableCollection<T> ElementsList { get; } = new ObservableCollection<T>();
 
         ///přidání prvku, parametrem je vlastník nového prvku
         public ICommand AddElementCommand { get; }

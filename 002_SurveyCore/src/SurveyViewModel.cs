@@ -15,7 +15,6 @@ namespace Survey.Core
         private SurveyManagerViewModel _ownerSurveyManager;
         private Guid _uuid;
         private LogicFlowViewModel _logicFlow;
-        private ObservableCollection<RespondentInfo> _respondentInfo = new ObservableCollection<RespondentInfo>();
         private RespondentAnswersListViewModel _respondentAnswersList;
         private bool _isStartOfSurvey;
         private SectionViewModel _actualSection;
@@ -74,16 +73,7 @@ namespace Survey.Core
 
         ///údaje, které respondent vyplní na začátku dotazníku
         [JsonProperty]
-        public ObservableCollection<RespondentInfo> RespondentInfo
-        {
-            get => _respondentInfo;
-            set
-            {
-                if (Equals(_respondentInfo, value)) return;
-                _respondentInfo = value;
-                OnPropertyChanged(nameof(RespondentInfo));
-            }
-        }
+        public ObservableCollection<RespondentInfo> RespondentInfo { get; } = new ObservableCollection<RespondentInfo>();
 
         ///odpovědi respondentů
         [JsonProperty]
