@@ -32,7 +32,6 @@ namespace Android.App
         public View ContentView { get; private set; }
         /// <summary>The options menu, filled by OnCreateOptionsMenu once the activity is created.</summary>
         public IMenu OptionsMenu { get; private set; }
-        public bool IsFinishing { get; private set; }
         public LayoutInflater LayoutInflater => LayoutInflater.From(this);
         public MenuInflater MenuInflater => new MenuInflater(this);
 
@@ -43,11 +42,7 @@ namespace Android.App
         public virtual void SetContentView(int layoutResID) => ContentView = LayoutInflater.Inflate(layoutResID, null);
         public T FindViewById<T>(int id) where T : View => ContentView?.FindViewById<T>(id);
 
-        public void Finish()
-        {
-            IsFinishing = true;
-            Host.Activities.Remove(this);
-        }
+        public void Finish() => Host.Activities.Remove(this);
 
         /// <summary>Finishes this activity and every one below it in the task.</summary>
         public void FinishAffinity()
@@ -67,8 +62,7 @@ namespace Android.App
     {
         public Context Context { get; }
         public Dialog(Context context) { Context = context; }
-        public bool IsShowing => Host.Dialogs.Contains(this);
-        public void Show() { if (!IsShowing) Host.Dialogs.Add(this); }
+        public void Show() { if (!Host.Dialogs.Contains(this)) Host.Dialogs.Add(this); }
         public void Dismiss() => Host.Dialogs.Remove(this);
     }
 }
@@ -83,10 +77,8 @@ namespace Android.Support.V7.App
 
     public class ActionBar : Java.Lang.Object
     {
-        public bool DisplayHomeAsUp { get; private set; }
-        public bool HomeButtonEnabled { get; private set; }
-        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => DisplayHomeAsUp = showHomeAsUp;
-        public void SetHomeButtonEnabled(bool enabled) => HomeButtonEnabled = enabled;
+        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) { }
+        public void SetHomeButtonEnabled(bool enabled) { }
     }
 
     public class ActionBarDrawerToggle : Java.Lang.Object { }
@@ -99,7 +91,6 @@ namespace Android.Support.V7.App
         public string Message { get; private set; }
         public View View { get; private set; }
         public bool Cancelable { get; private set; }
-        public IEnumerable<Button> Buttons => buttons.Values;
         /// <summary>The button of that kind (a DialogButtonType), or null.</summary>
         public Button GetButton(int whichButton) => buttons.TryGetValue(whichButton, out var b) ? b : null;
 
@@ -121,7 +112,7 @@ namespace Android.Support.V7.App
             Builder Button(DialogButtonType which, string text, EventHandler<DialogClickEventArgs> handler)
             {
                 var button = new Button(dialog.Context) { Text = text, Id = (int)which };
-                button.Click += (s, e) => { handler?.Invoke(dialog, new DialogClickEventArgs((int)which)); dialog.Dismiss(); };
+                button.Click += (s, e) => { handler?.Invoke(dialog, new DialogClickEventArgs()); dialog.Dismiss(); };
                 dialog.buttons[(int)which] = button;
                 return this;
             }

@@ -40,11 +40,7 @@ namespace Android.Content
         public int GetIntExtra(string name, int defaultValue) => extras.TryGetValue(name, out var v) && v is int i ? i : defaultValue;
     }
 
-    public class DialogClickEventArgs : EventArgs
-    {
-        public DialogClickEventArgs(int which) { Which = which; }
-        public int Which { get; }
-    }
+    public class DialogClickEventArgs : EventArgs { }
 
     public enum DialogButtonType { Negative = -2, Neutral = -3, Positive = -1 }
 
@@ -100,9 +96,8 @@ namespace Android.Content.Res
 {
     public class Resources
     {
-        public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics { WidthPixels = 1080, HeightPixels = 1920, Density = 1f };
+        public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics { WidthPixels = 1080, Density = 1f };
         public float GetDimension(int id) => ToPixels(AppResources.Value("dimen", AppResources.Name("Dimension", id)));
-        public string GetString(int id) => AppResources.Value("string", AppResources.Name("String", id));
 
         internal float ToPixels(string dimension)
         {
@@ -125,8 +120,7 @@ namespace Android.Content.Res
         static Type designer;
         static readonly Dictionary<string, string> kinds = new Dictionary<string, string>
         {
-            ["id"] = "Id", ["+id"] = "Id", ["string"] = "String", ["drawable"] = "Drawable",
-            ["dimen"] = "Dimension", ["layout"] = "Layout", ["menu"] = "Menu",
+            ["id"] = "Id", ["+id"] = "Id", ["layout"] = "Layout", ["menu"] = "Menu",
         };
 
         static Type Kind(string kind)
@@ -145,7 +139,7 @@ namespace Android.Content.Res
         internal static string Name(string kind, int id) =>
             Kind(kind).GetFields().First(f => (int)f.GetRawConstantValue() == id).Name;
 
-        /// <summary>"@+id/name", "@string/name" and the like: the id the reference names.</summary>
+        /// <summary>"@+id/name" and "@id/name": the id the reference names.</summary>
         internal static int Reference(string reference)
         {
             var parts = reference.TrimStart('@').Split('/');

@@ -17,7 +17,7 @@ namespace Android.Support.V4.Content { internal static class Namespace { } }
 namespace Android.Views.Animations { internal static class Namespace { } }
 namespace Android.Views.InputMethods { internal static class Namespace { } }
 namespace Android.Support.Design.Widget { public class BottomSheetBehavior : Java.Lang.Object { } }
-namespace Android.Support.V4.View { public static class GravityCompat { public const int Start = 8388611, End = 8388613; } }
+namespace Android.Support.V4.View { public static class GravityCompat { public const int End = 8388613; } }
 namespace Android.Runtime
 {
     [System.AttributeUsage(System.AttributeTargets.Assembly)]

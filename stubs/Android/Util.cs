@@ -17,8 +17,6 @@ namespace Android.Util
             return line.Length;
         }
         public static int Debug(string tag, string msg) => Write("D", tag, msg);
-        public static int Info(string tag, string msg) => Write("I", tag, msg);
-        public static int Warn(string tag, string msg) => Write("W", tag, msg);
         public static int Error(string tag, string msg) => Write("E", tag, msg);
     }
 
@@ -30,7 +28,6 @@ namespace Android.Util
     public class DisplayMetrics : Java.Lang.Object
     {
         public int WidthPixels { get; set; }
-        public int HeightPixels { get; set; }
         public float Density { get; set; }
     }
 }

@@ -63,15 +63,10 @@ namespace Android.Views
         LayoutInflater(Context context) { this.context = context; }
         public static LayoutInflater From(Context context) => new LayoutInflater(context);
 
-        public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
+        /// <summary>The app inflates with no root, or without attaching to it: the new view is returned.</summary>
+        public View Inflate(int resource, ViewGroup root) => Create(AppResources.Xml("layout", resource).Root);
 
-        public View Inflate(int resource, ViewGroup root, bool attachToRoot)
-        {
-            var view = Create(AppResources.Xml("layout", resource).Root);
-            if (root == null || !attachToRoot) return view;
-            root.AddView(view);
-            return root;
-        }
+        public View Inflate(int resource, ViewGroup root, bool attachToRoot) => Inflate(resource, root);
 
         /// <summary>"TextView" is Android.Widget.TextView; "android.support.v7.widget.Toolbar" is
         /// Android.Support.V7.Widget.Toolbar.</summary>
@@ -97,12 +92,10 @@ namespace Android.Views
     public interface IMenuItem
     {
         int ItemId { get; }
-        string Title { get; }
     }
 
     public interface IMenu
     {
-        IMenuItem Add(int groupId, int itemId, int order, string title);
         IMenuItem FindItem(int id);
         int Size();
         IMenuItem GetItem(int index);
@@ -110,12 +103,11 @@ namespace Android.Views
 
     internal class Menu : IMenu
     {
-        readonly List<IMenuItem> items = new List<IMenuItem>();
-        public IMenuItem Add(int groupId, int itemId, int order, string title) { var item = new MenuItem(itemId, title); items.Add(item); return item; }
-        public IMenuItem FindItem(int id) => items.FirstOrDefault(i => i.ItemId == id);
-        public int Size() => items.Count;
-        public IMenuItem GetItem(int index) => items[index];
-        record MenuItem(int ItemId, string Title) : IMenuItem;
+        internal readonly List<IMenuItem> Items = new List<IMenuItem>();
+        public IMenuItem FindItem(int id) => Items.FirstOrDefault(i => i.ItemId == id);
+        public int Size() => Items.Count;
+        public IMenuItem GetItem(int index) => Items[index];
+        internal record MenuItem(int ItemId) : IMenuItem;
     }
 
     public class MenuInflater : Java.Lang.Object
@@ -126,7 +118,7 @@ namespace Android.Views
         public void Inflate(int menuRes, IMenu menu)
         {
             foreach (var item in AppResources.Xml("menu", menuRes).Root.Elements("item"))
-                menu.Add(0, AppResources.Reference((string)item.Attribute(android + "id")), menu.Size(), AppResources.Text((string)item.Attribute(android + "title")));
+                ((Menu)menu).Items.Add(new Menu.MenuItem(AppResources.Reference((string)item.Attribute(android + "id"))));
         }
     }
 }

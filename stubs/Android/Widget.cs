@@ -5,7 +5,6 @@
 // would. Not Android's code; nothing is drawn.
 using System;
 using Android.Content;
-using Android.Content.Res;
 using Android.Views;
 
 namespace Android.Widget
@@ -28,17 +27,11 @@ namespace Android.Widget
     public class ImageView : View
     {
         public ImageView(Context context) : base(context) { }
-        public int ImageResource { get; private set; }
-        public void SetImageResource(int resId) => ImageResource = resId;
-        internal override void Apply(Func<string, string> attribute)
-        {
-            if (attribute("src") != null) ImageResource = AppResources.Reference(attribute("src"));
-        }
+        public void SetImageResource(int resId) { }
     }
 
     public class LinearLayout : ViewGroup { public LinearLayout(Context context) : base(context) { } }
     public class FrameLayout : ViewGroup { public FrameLayout(Context context) : base(context) { } }
-    public class ScrollView : FrameLayout { public ScrollView(Context context) : base(context) { } }
 
     public abstract class BaseAdapter : Java.Lang.Object
     {
@@ -71,17 +64,14 @@ namespace Android.Widget
 
         public bool PerformItemClick(View view, int position, long id)
         {
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this, view, position, id));
+            ItemClick?.Invoke(this, new ItemClickEventArgs(position));
             return ItemClick != null;
         }
 
         public class ItemClickEventArgs : EventArgs
         {
-            public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
-            public AdapterView Parent { get; }
-            public View View { get; }
+            public ItemClickEventArgs(int position) { Position = position; }
             public int Position { get; }
-            public long Id { get; }
         }
     }
 
@@ -104,14 +94,11 @@ namespace Android.Support.V7.Widget
 
     public class RecyclerView : ViewGroup
     {
-        Adapter adapter;
         public RecyclerView(Context context) : base(context) { }
-        public Adapter GetAdapter() => adapter;
         public void SetLayoutManager(LayoutManager layout) { }
 
         public void SetAdapter(Adapter adapter)
         {
-            this.adapter = adapter;
             RemoveAllViews();
             for (int i = 0; i < adapter.ItemCount; i++)
             {
@@ -147,7 +134,6 @@ namespace Android.Support.V4.Widget
         int open;
         public DrawerLayout(Context context) : base(context) { }
         public void OpenDrawer(int gravity) => open = gravity;
-        public void CloseDrawer(int gravity) => open = 0;
         public bool IsDrawerOpen(int gravity) => open == gravity;
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the app's web service mobileapi.asmx, which cannot be had: a small working
 // replacement that answers, in ASMX's HTTP GET form (GET /mobileapi.asmx/<Method>?name=value&...,
 // the result as one XML element), the methods that the app's client (Survey.mobileapi) calls,
-// and keeps users, surveys and questions in memory. A missing or malformed parameter is refused
-// with status 500, as ASMX does. It listens on 127.0.0.1:5080 unless --urls says otherwise:
+// and keeps users, surveys and questions in memory. A request it cannot answer fails with status
+// 500. It listens on 127.0.0.1:5080 unless --urls says otherwise:
 //   dotnet run --project stubs/mobileapi
 using System.Text.Json;
 using System.Xml.Linq;
@@ -22,7 +22,7 @@ public static class MobileApi
     }
 
     record Survey(int S_OR_AID, string ProductName, string StudyType, string S_A_UniqueID);
-    record Question(int Id, int S_OR_AID, int Question_No, string Question_Text, int Answer_Type);
+    record Question(int S_OR_AID, int Question_No, string Question_Text, int Answer_Type);
 
     sealed class Store
     {
@@ -32,28 +32,21 @@ public static class MobileApi
 
         public IResult Answer(string method, IQueryCollection query)
         {
-            string Text(string name) => query.TryGetValue(name, out var v) ? v.ToString() : throw new ArgumentException("Missing parameter: " + name + ".");
-            int Number(string name) => int.TryParse(Text(name), out int n) ? n : throw new ArgumentException("Cannot convert " + Text(name) + " to Int32. Parameter name: " + name);
+            string Text(string name) => query[name];
+            int Number(string name) => int.Parse(query[name]);
             object result;
             lock (this)
             {
-                try
+                result = method switch
                 {
-                    result = method switch
-                    {
-                        "Register" => Register(Text("UserName"), Text("Password"), Number("UserType")),
-                        "Add_Survey" => Add_Survey(Text("ProductName"), Text("StudyType"), Text("S_A_UniqueID")),
-                        "Select_A_S_Unique" => Select(surveys, s => s.S_A_UniqueID, Text("S_A_UniqueID")).FirstOrDefault()?.S_OR_AID ?? 0,
-                        "ADD_Questions" => ADD_Questions(Number("S_OR_AID"), Number("Question_No"), Text("Question_Text"), Number("Answer_Type")),
-                        "Select_Survey" => JsonSerializer.Serialize(Select(surveys, s => s.StudyType, Text("StudyType"))),
-                        "Select_Questions" => JsonSerializer.Serialize(Select(questions, q => q.S_OR_AID, Number("S_OR_AID")).OrderBy(q => q.Question_No)),
-                        _ => throw new ArgumentException("Request format is unrecognized for URL unexpectedly ending in '/" + method + "'."),
-                    };
-                }
-                catch (ArgumentException e)
-                {
-                    return Results.Text(e.Message, "text/plain", statusCode: 500);
-                }
+                    "Register" => Register(Text("UserName"), Text("Password"), Number("UserType")),
+                    "Add_Survey" => Add_Survey(Text("ProductName"), Text("StudyType"), Text("S_A_UniqueID")),
+                    "Select_A_S_Unique" => Select(surveys, s => s.S_A_UniqueID, Text("S_A_UniqueID")).FirstOrDefault()?.S_OR_AID ?? 0,
+                    "ADD_Questions" => ADD_Questions(Number("S_OR_AID"), Number("Question_No"), Text("Question_Text"), Number("Answer_Type")),
+                    "Select_Survey" => JsonSerializer.Serialize(Select(surveys, s => s.StudyType, Text("StudyType"))),
+                    "Select_Questions" => JsonSerializer.Serialize(Select(questions, q => q.S_OR_AID, Number("S_OR_AID")).OrderBy(q => q.Question_No)),
+                    _ => throw new ArgumentException("no method " + method),
+                };
             }
             string element = result is int ? "int" : result is bool ? "boolean" : "string";
             return Results.Text(new XDocument(new XElement(XName.Get(element, "http://tempuri.org/"), result)).ToString(), "text/xml");
@@ -81,7 +74,7 @@ public static class MobileApi
         bool ADD_Questions(int surveyId, int number, string text, int answerType)
         {
             if (!surveys.Any(s => s.S_OR_AID == surveyId)) return false;
-            questions.Add(new Question(questions.Count + 1, surveyId, number, text, answerType));
+            questions.Add(new Question(surveyId, number, text, answerType));
             return true;
         }
     }
