@@ -37,6 +37,7 @@ namespace Survey
             }
             prefs.Commit();
             Application.Context.StartActivity(new Intent(Application.Context, typeof(Example).Assembly.GetType("Survey." + args.Last(), true)));
+            Host.RunUntilIdle();
             Print();
             for (string line; (line = Console.ReadLine()) != null;)
             {

@@ -69,8 +69,8 @@ namespace Android.App
                     while (queue.TryTake(out var item)) item.callback(item.state);
                     if (Volatile.Read(ref pending) == 0 && queue.Count == 0) return;
                     var left = end - DateTime.UtcNow;
-                    if (left < TimeSpan.Zero || !queue.TryTake(out var next, left)) throw new TimeoutException("asynchronous work still pending");
-                    next.callback(next.state);
+                    if (left < TimeSpan.Zero) throw new TimeoutException("asynchronous work still pending");
+                    if (queue.TryTake(out var next, TimeSpan.FromMilliseconds(50))) next.callback(next.state);
                 }
             }
         }

@@ -54,10 +54,10 @@ public static class MobileApi
 
         static List<T> Select<T, K>(List<T> rows, Func<T, K> key, K value) => rows.Where(r => Equals(key(r), value)).ToList();
 
-        /// <summary>False when the name is empty or taken.</summary>
+        /// <summary>False when the name is taken.</summary>
         bool Register(string userName, string password, int userType)
         {
-            if (userName == "" || users.Any(u => u.UserName == userName)) return false;
+            if (users.Any(u => u.UserName == userName)) return false;
             users.Add((userName, password, userType));
             return true;
         }
