@@ -68,8 +68,7 @@ namespace Android.App
                 {
                     while (queue.TryTake(out var item)) item.callback(item.state);
                     if (Volatile.Read(ref pending) == 0 && queue.Count == 0) return;
-                    var left = end - DateTime.UtcNow;
-                    if (left < TimeSpan.Zero) throw new TimeoutException("asynchronous work still pending");
+                    if (DateTime.UtcNow > end) throw new TimeoutException("asynchronous work still pending");
                     if (queue.TryTake(out var next, TimeSpan.FromMilliseconds(50))) next.callback(next.state);
                 }
             }
