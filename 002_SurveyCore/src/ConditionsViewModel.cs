@@ -154,6 +154,7 @@ namespace Survey.Core
                 // re-announced when it changes.
                 if (Equals(_actualLogicPage, value)) return;
                 _actualLogicPage= value;
+                _allTheAnswers = null;
                 OnPropertyChanged(nameof(EnabledLastCondition));
                 OnPropertyChanged(nameof(AllTheAnswersInSection));
                 OnPropertyChanged(nameof(ToSection));
@@ -169,8 +170,8 @@ namespace Survey.Core
         {
             get
             {
-                // Built once and cached; answers added to the section later do not show up here
-                // until the cache is replaced.
+                // Built once per logic page and cached; answers added to the section later do not
+                // show up here until the page is replaced.
                 if (_allTheAnswers == null)
                 {
                     List<AnswerViewModel> q = ActualLogicPage.RelevantSection.ElementsList

@@ -279,7 +279,7 @@ namespace Survey.Core
         private void RightSection()
         {
             var indexOfLast = ConditionPages.IndexOf(LogicPage);
-            if (indexOfLast<ConditionPages.Count-1)
+            if (indexOfLast>=0 && indexOfLast<ConditionPages.Count-1)
             {
                 LogicPage = ConditionPages.ElementAt(indexOfLast + 1);
             }

@@ -30,6 +30,8 @@ namespace Survey.Core
             foreach (var field in fields)
             {
                 var value = field.GetValue(this);
+                // Dates hash by their day only, as Equals compares them.
+                if (value is DateTime) value = ((DateTime) value).Date;
                 if (value != null)
                     hashCode = hashCode * 59 + value.GetHashCode();
             }
@@ -40,12 +42,11 @@ namespace Survey.Core
         {
             if (other == null) return false;
 
-            Type t = this.GetType();
-            FieldInfo[] fields = t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            IEnumerable<FieldInfo> fields = GetFields();
             foreach (FieldInfo field in fields)
             {
-                // Fields are taken from this object's type and read from other, so other must have
-                // the same fields.
+                // Fields are taken from this object's type and its base types and read from other,
+                // so other must have the same fields.
                 object value1 = field.GetValue(other);
                 object value2 = field.GetValue(this);
 

@@ -39,12 +39,19 @@ namespace Survey.Core.Tests
             }
         }
 
+        private class NamedPeriod : Period
+        {
+            public NamedPeriod(string name, DateTime? start) : base(name, start) { }
+        }
+
         [Fact]
         public void ValueObject_EqualByFields_DatesByDay()
         {
             var day = new DateTime(2020, 6, 1, 8, 0, 0);
             var morning = new Period("léto", day);
             Assert.True(morning == new Period("léto", day.AddHours(12)));
+            Assert.Equal(morning.GetHashCode(), new Period("léto", day.AddHours(12)).GetHashCode());
+            Assert.False(new NamedPeriod("léto", day) == new NamedPeriod("zima", day));
             Assert.False(morning == new Period("léto", day.AddDays(1)));
             Assert.Equal(new Period("léto", null).GetHashCode(), new Period("léto", null).GetHashCode());
             Assert.True(morning != new Period("zima", day));

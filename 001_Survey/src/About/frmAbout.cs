@@ -119,8 +119,8 @@ namespace About
 		}
 		
 		/// <summary>
-		/// Releases the designer container only on explicit disposal, then lets the base form
-		/// release its controls.
+		/// Releases the designer container and the logo bitmap only on explicit disposal, then lets
+		/// the base form release its controls.
 		/// </summary>
 		protected override void Dispose(bool Disposing)
 		{
@@ -128,6 +128,8 @@ namespace About
 			{
 				if (this.Components != null)
 				    this.Components.Dispose();
+				if (this.Galvitix.Image != null)
+				    this.Galvitix.Image.Dispose();
 			}
 			base.Dispose(Disposing);
 		}

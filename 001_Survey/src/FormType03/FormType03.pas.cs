@@ -57,13 +57,13 @@ namespace FormType03
 
 		/// <summary>
 		/// Stores at most one response row, for the selected list index. An optional question with
-		/// no selection moves on without storing anything.
+		/// no selection, or a padded blank item picked, moves on without storing anything.
 		/// </summary>
 		private void frmType03_Closing(object sender, CancelEventArgs e)
 		{
 			if (IsValidAnswer())
 			{
-				if (Data.Units.Data.RegisterOk && lstChoices.SelectedIndex >= 0)
+				if (Data.Units.Data.RegisterOk && lstChoices.SelectedIndex >= 0 && FormType03.Units.FormType03.RecId[lstChoices.SelectedIndex] != null)
 				{
 					Data.Units.Data.RResponses = Data.Units.Data.TResponses.NewRow();
 					if (Data.Units.Data.RResponses != null)
@@ -140,6 +140,7 @@ namespace FormType03
 			txtQuestion.Text = "";
 			lstChoices.SelectedIndex = -1;
 			lstChoices.Items.Clear();
+			System.Array.Clear(FormType03.Units.FormType03.RecId, 0, FormType03.Units.FormType03.RecId.Length);
 			Data.Units.Data.QChoices = new DataRow[0];
 			if (Data.Units.Data.RQuestions != null)
 			{

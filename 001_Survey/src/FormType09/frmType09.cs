@@ -123,11 +123,12 @@ namespace FormType09
 		
 		private void  btnToday_Click(Object sender, System.EventArgs e)
 		{
-			this.selDay.Text = Convert.ToString(Tools.Units.Tools.DayOf(TDateTime.Now()));
+			TDateTime now = TDateTime.Now();
+			this.selDay.Text = Convert.ToString(Tools.Units.Tools.DayOf(now));
 			// The month list has a blank entry at index 0, so the index equals the month number.
 			// March is MonthOf 3, which selects "Mar" at index 3.
-			this.selMonth.SelectedIndex = (int) Tools.Units.Tools.MonthOf(TDateTime.Now());
-			this.edtYear.Text = Convert.ToString(Tools.Units.Tools.YearOf(TDateTime.Now()));
+			this.selMonth.SelectedIndex = (int) Tools.Units.Tools.MonthOf(now);
+			this.edtYear.Text = Convert.ToString(Tools.Units.Tools.YearOf(now));
 			this.selDay.Focus();
 		}
 		

@@ -133,11 +133,11 @@ namespace FormType10 {
         private void btnNow_Click(System.Object sender,System.EventArgs e) {
             int iHour;
             int iMinute;
-            // Now is read once for the hour and once for the minute, so the two can straddle a
-            // minute change.
-            iHour				= Tools.Units.Tools.HourOf(TDateTime.Now());
+            // Now is read once, so the hour and the minute come from the same moment.
+            TDateTime now		= TDateTime.Now();
+            iHour				= Tools.Units.Tools.HourOf(now);
             this.selHour.Text	= System.Convert.ToString(iHour);
-            iMinute				= Tools.Units.Tools.MinuteOf(TDateTime.Now());
+            iMinute				= Tools.Units.Tools.MinuteOf(now);
             this.selMinute.Text	= System.Convert.ToString(iMinute);
             this.selHour.Focus();
         }

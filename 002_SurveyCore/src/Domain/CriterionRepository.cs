@@ -201,7 +201,6 @@ namespace Survey.Core.Domain
             entity.IsBranching = model.IsBranching;
             entity.IsRequired = model.IsRequired;
             entity.ModifiedBy = model.ModifiedBy;
-            entity.ModifiedDate = model.ModifiedDate;
             entity.Ordinal = model.Ordinal;
             entity.ResponseTypeId = model.ResponseTypeId;
             entity.SpecialInstructions = model.SpecialInstructions;

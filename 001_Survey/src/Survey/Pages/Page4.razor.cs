@@ -237,9 +237,8 @@ namespace Survey.Pages
         };
 
         /// <summary>
-        /// All three branches write into the same Question10. Switching goals keeps the old amount,
-        /// which can then lie outside the new slider's range. For example, 500000 stays stored when
-        /// the goal changes to Cashflow, whose maximum is 1000.
+        /// All three branches write into the same Question10, so switching goals clears the old
+        /// amount (see Q9Clicked) rather than leave it outside the new slider's range.
         /// </summary>
         private RenderFragment GoalSlider() => builder =>
         {
@@ -262,6 +261,8 @@ namespace Survey.Pages
 
         private void Q9Clicked(decimal value)
         {
+            if (thisSurvey.Question9 != value)
+                thisSurvey.Question10 = 0;
             thisSurvey.Question9 = value;
         }
 

@@ -40,8 +40,8 @@ namespace Tools.Units
             // Also stores the host name and first IP in the static fields as a side effect.
             strHostName = System.Net.Dns.GetHostName();
             Ip = System.Net.Dns.GetHostByName(strHostName);
-            strHostIP = Ip.AddressList[0].ToString();
-            RetVal = strHostIP != "127.0.0.1";
+            strHostIP = Ip.AddressList.Length > 0 ? Ip.AddressList[0].ToString() : "";
+            RetVal = strHostIP != "" && strHostIP != "127.0.0.1";
             return RetVal;
         }
 

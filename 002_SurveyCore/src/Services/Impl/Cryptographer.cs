@@ -14,7 +14,7 @@ namespace Survey.Core.Services.Impl
             int size = 64;
 
             //Generate a cryptographic random number.
-            var  rng = new RNGCryptoServiceProvider();
+            using var rng = new RNGCryptoServiceProvider();
             var buff = new byte[size];
             rng.GetBytes(buff);
 
@@ -28,7 +28,7 @@ namespace Survey.Core.Services.Impl
         public string ComputeHash(string valueToHash)
         {
             // Create a hashing object.
-            var hashObj = SHA512.Create();
+            using var hashObj = SHA512.Create();
 
             // Convert the unencrypted text to bytes and hash it.
             var hashPass = hashObj.ComputeHash(Encoding.UTF8.GetBytes(valueToHash));
